@@ -32,7 +32,7 @@ namespace BelneLia.RensaVex.Infrastructure
 
         public static readonly bool LogAssemblyResolveFailures = ReadConfigSwitch("LogAssemblyResolveFailures");
 
-        public static System.Configuration.ApplicationSettingsBase ApplicationSettings { get; set; }
+        public static ApplicationSettingsBase ApplicationSettings { get; set; }
 
         public static CultureInfo SystemCulture { get; set; }
 
