@@ -21,6 +21,11 @@ namespace RensaVex
         //splash screen is being used to show some simple progress for UI loading and DLL loading
         private static AspenSplashScreen _splash = null;
 
+        // The close callback can run before the splash thread has shown the splash; the flag
+        // tells that thread to dismiss it at once.
+        private static readonly object _splashLock = new object();
+        private static bool _splashClosed = false;
+
         /// <summary>
         /// Order matters: ApplyAspenLanguageSelection checks the UI culture's three-letter Windows
         /// name against this list and falls back to "ENG" when it is absent.
@@ -170,14 +175,25 @@ namespace RensaVex
                     // splash component is missing.
                     try
                     {
-                        _splash = new AspenSplashScreen();
+                        var splash = new AspenSplashScreen();
 
                         //license check point
                         string LicenseChecks = @"AEA_HYSYS_Process";
 
                         // UP And Visible
-                        _splash.ShowSplashScreen(SystemEnvironment.ApplicationName,
+                        splash.ShowSplashScreen(SystemEnvironment.ApplicationName,
                                                   SystemEnvironment.ApplicationName, SystemEnvironment.ExternalVersionString, 2013, 2020, LicenseChecks);
+                        lock (_splashLock)
+                        {
+                            if (_splashClosed)
+                            {
+                                splash.DismissScreen();
+                            }
+                            else
+                            {
+                                _splash = splash;
+                            }
+                        }
                     }
                     catch (Exception)
                     {
@@ -232,10 +248,14 @@ namespace RensaVex
         {
             // Clearing the field makes a second close, or a status update after the close, do
             // nothing.
-            if (_splash != null)
+            lock (_splashLock)
             {
-                _splash.DismissScreen();
-                _splash = null;
+                _splashClosed = true;
+                if (_splash != null)
+                {
+                    _splash.DismissScreen();
+                    _splash = null;
+                }
             }
         }
 
@@ -269,7 +289,10 @@ namespace RensaVex
                 }
                 if (rkSetup != null)
                 {
-                    return rkSetup.GetValue(valueName) as String;
+                    using (rkSetup)
+                    {
+                        return rkSetup.GetValue(valueName) as String;
+                    }
                 }
                 return null;
             }
