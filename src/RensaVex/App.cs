@@ -113,12 +113,12 @@ namespace RensaVex
                     // Arguments that are empty after trimming, or that hold characters invalid in
                     // a path, are dropped, so switches with no slash and junk never reach the
                     // running instance.
-                    string test = arg.Trim().Trim('\"');
-                    char[] invalidFileNameChars = Path.GetInvalidPathChars();
-                    int ind = test.IndexOfAny(invalidFileNameChars);
+                    string trimmedArg = arg.Trim().Trim('\"');
+                    char[] invalidPathChars = Path.GetInvalidPathChars();
+                    int ind = trimmedArg.IndexOfAny(invalidPathChars);
                     // Non-short-circuit & means both conditions are always evaluated; either order
                     // gives the same result here.
-                    if (!String.IsNullOrEmpty(test) & ind < 0)
+                    if (!String.IsNullOrEmpty(trimmedArg) & ind < 0)
                     {
                         if (TurboStartParams.Length > 0)
                         {
@@ -242,7 +242,7 @@ namespace RensaVex
         }
 
         /// <summary>
-        /// Delegate helper method for calling from another hread to close the splash
+        /// Delegate helper method for calling from another thread to close the splash
         /// </summary>
         private void OnCloseSplash()
         {
@@ -260,14 +260,14 @@ namespace RensaVex
         }
 
         /// <summary>
-        /// Delegate helper method for calling from another hread to update the splash status
+        /// Delegate helper method for calling from another thread to update the splash status
         /// </summary>
-        /// <param name="messaage"></param>
-        private void SplashStatus(string messaage)
+        /// <param name="message"></param>
+        private void SplashStatus(string message)
         {
             if (_splash != null)
             {
-                _splash.SplashStatus(messaage);
+                _splash.SplashStatus(message);
             }
         }
 
