@@ -74,22 +74,22 @@ namespace RensaVex
             {
                 // Registration and automation runs never reuse a running instance and show no
                 // splash, whatever the turbo-start setting says.
-                if (string.Compare(arg, "/regserver", true, System.Globalization.CultureInfo.InvariantCulture) == 0 ||
-                    string.Compare(arg, "/regserverquietly", true, System.Globalization.CultureInfo.InvariantCulture) == 0 ||
-                    string.Compare(arg, "/automationsingleuse", true, System.Globalization.CultureInfo.InvariantCulture) == 0 ||
-                    string.Compare(arg, "/automation", true, System.Globalization.CultureInfo.InvariantCulture) == 0 ||
-                    string.Compare(arg, "-embedding", true, System.Globalization.CultureInfo.InvariantCulture) == 0)
+                if (string.Compare(arg, "/regserver", true, CultureInfo.InvariantCulture) == 0 ||
+                    string.Compare(arg, "/regserverquietly", true, CultureInfo.InvariantCulture) == 0 ||
+                    string.Compare(arg, "/automationsingleuse", true, CultureInfo.InvariantCulture) == 0 ||
+                    string.Compare(arg, "/automation", true, CultureInfo.InvariantCulture) == 0 ||
+                    string.Compare(arg, "-embedding", true, CultureInfo.InvariantCulture) == 0)
                 {
                     ApplicationHelper._isSplashVisible = false;
                     ApplicationHelper._amITurboStart = false;
                 }
-                else if (string.Compare(arg, "/sx", true, System.Globalization.CultureInfo.InvariantCulture) == 0 ||
-                         string.Compare(arg, "/nosplash", true, System.Globalization.CultureInfo.InvariantCulture) == 0)
+                else if (string.Compare(arg, "/sx", true, CultureInfo.InvariantCulture) == 0 ||
+                         string.Compare(arg, "/nosplash", true, CultureInfo.InvariantCulture) == 0)
                 {
                     ApplicationHelper._isSplashVisible = false;
                 }
-                else if (string.Compare(arg, "/unregserver", true, System.Globalization.CultureInfo.InvariantCulture) == 0 ||
-                    string.Compare(arg, "/unregserverquietly", true, System.Globalization.CultureInfo.InvariantCulture) == 0)
+                else if (string.Compare(arg, "/unregserver", true, CultureInfo.InvariantCulture) == 0 ||
+                    string.Compare(arg, "/unregserverquietly", true, CultureInfo.InvariantCulture) == 0)
                 {
                     // Unregistering also closes any running turbo instance and sets the setting to
                     // 0, so later launches stop trying to reuse it.
@@ -98,7 +98,7 @@ namespace RensaVex
                     TurboStartHelper.CloseTurboApp();
                     TurboStartHelper.SetTurboStartSetting(0);
                 }
-                else if (string.Compare(arg, "/tstart", true, System.Globalization.CultureInfo.InvariantCulture) == 0)
+                else if (string.Compare(arg, "/tstart", true, CultureInfo.InvariantCulture) == 0)
                 {
                     ApplicationHelper._isSplashVisible = false;
                     // /tstart forces reuse only when the setting already enabled it; with the
@@ -169,7 +169,7 @@ namespace RensaVex
             if (ApplicationHelper._isSplashVisible)
             {
                 // Create a Thread to run the splash screen in background.
-                System.Threading.ThreadPool.QueueUserWorkItem(delegate
+                ThreadPool.QueueUserWorkItem(delegate
                 {
                     // Every splash failure is swallowed, so the application still starts when the
                     // splash component is missing.
@@ -204,7 +204,7 @@ namespace RensaVex
         protected override void OnStartup(StartupEventArgs e)
         {
             //this is used to make the new UI button have a mouse over animation.
-            ResourceDictionary skin = LoadComponent(new System.Uri("/PresentationFramework.Aero, Version=3.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35;component/themes/aero.normalcolor.xaml", UriKind.Relative)) as ResourceDictionary;
+            ResourceDictionary skin = LoadComponent(new Uri("/PresentationFramework.Aero, Version=3.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35;component/themes/aero.normalcolor.xaml", UriKind.Relative)) as ResourceDictionary;
             // A failed load gives null here, and adding null to MergedDictionaries throws, so the
             // Aero theme has to be present.
             this.Resources.MergedDictionaries.Add(skin);
@@ -496,7 +496,7 @@ namespace RensaVex
 
             // The culture in force before it is changed is kept, so user-locale formatting stays
             // available afterwards.
-            BelneLia.RensaVex.Infrastructure.SystemEnvironment.SystemCulture = System.Globalization.CultureInfo.CurrentCulture;
+            SystemEnvironment.SystemCulture = CultureInfo.CurrentCulture;
 
             if (!string.IsNullOrEmpty(cultureName))
             {

@@ -27,7 +27,7 @@ namespace RensaVex
             {
                 // A null type means the class is not registered, and the method quietly shows
                 // nothing.
-                Type splashType = System.Type.GetTypeFromCLSID(new Guid("5ec5eb43-13e3-11d3-840d-000000000000"));
+                Type splashType = Type.GetTypeFromCLSID(new Guid("5ec5eb43-13e3-11d3-840d-000000000000"));
                 if (splashType == null)
                 {
                     return;
