@@ -2,6 +2,7 @@ using System;
 using RensaVex.Properties;
 using BelneLia.RensaVex.Infrastructure;
 using System.Runtime.InteropServices;
+using System.Threading;
 
 namespace RensaVex
 {
@@ -38,8 +39,8 @@ namespace RensaVex
                 if (_splash != null)
                 {
                     _splash.SetStatusText(Resources.Initializing);
-                    // -1 keeps the splash up until DismissScreen releases it.
-                    _splash.SetSplashTimeout(-1);
+                    // An infinite timeout keeps the splash up until DismissScreen releases it.
+                    _splash.SetSplashTimeout(Timeout.Infinite);
                     _splash.ShowSplash2(title, subtitle, externalVersion, copyrightFrom, copyrightTo, string.Empty);
                 }
 
